@@ -157,6 +157,7 @@ public class HudCameraScript : MonoBehaviour
 
 		mAudioSource1 = Vehicle.AddComponent<AudioSource>();
 		mAudioSource1.rolloffMode =  AudioRolloffMode.Linear;
+		mAudioSource2 = Vehicle.AddComponent<AudioSource>();
 
 		levelStrip.GetComponent<SpriteRenderer> ().sprite = (Sprite)Resources.Load ("2D/LevelSelection/Levels Text/l" + PlayerPrefs.GetInt ("Level"), typeof(Sprite));
 		iTween.MoveTo (levelStrip,iTween.Hash("x",0f,"easeType",iTween.EaseType.easeOutBack,"loopType",iTween.LoopType.none,"time",1f,"delay",1f));
