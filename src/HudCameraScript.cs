@@ -440,6 +440,7 @@ public class HudCameraScript : MonoBehaviour
 			Vehicle2arrow.SetActive (false);
 			
 			Vehicle = Vehicle1;
+			driveScript = Vehicle1.GetComponent<DriveScript>();
 			
 			
 		}else if(PlayerPrefs.GetInt("VehicleSwitch")==2){
@@ -466,6 +467,7 @@ public class HudCameraScript : MonoBehaviour
 			Vehicle2.GetComponent<DriveScript>().enabled = true;
 			Vehicle2.GetComponent<AudioSource> ().enabled = true;
 			Vehicle = Vehicle2;
+			driveScript = Vehicle2.GetComponent<DriveScript>();
 			switchCameraFunction();
 		}
 	}
@@ -493,6 +495,7 @@ public class HudCameraScript : MonoBehaviour
 		Time.timeScale = 1;
 		SkipBtn.SetActive (true);
 		hudObj.SetActive (true);
+		Vehicle.GetComponent<AudioSource> ().volume = 1f;
 		isPause = false;
 		driveScript.releaseBreak ();
 		

@@ -115,7 +115,7 @@ public class HudTests : GameTest
 		Assert.Equal(0f, hud.Vehicle1.audio.volume);
 		Assert.True(Shown("pauseMenu"));
 		Play("resumeFunction");
-		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(new[] { 1f, 1f }, new[] { Time.timeScale, hud.Vehicle1.audio.volume });
 		Assert.True(Shown("hudObj") && Shown("SkipBtn") && hud.driveScript.raceOn);
 		Assert.False(Shown("pauseMenu"));
 	}
@@ -129,7 +129,7 @@ public class HudTests : GameTest
 		Assert.Equal(0f, Time.timeScale);
 		Play("skipLevelNoButton");
 		Assert.False(Shown("SkipLevelDialogue") || hud.isPause);
-		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(new[] { 1f, 1f }, new[] { Time.timeScale, hud.Vehicle1.audio.volume });
 		Play("skipLevelyesButton");
 		Assert.Equal("LevelSkipped", PlayerPrefs.GetString("GameOver"));
 		Assert.Equal("Game Over", Application.loadedLevelName);
@@ -172,12 +172,14 @@ public class HudTests : GameTest
 		Assert.False(Shown("Vehicle1arrow") || Shown("car1camera") || GameObject.Find("Sound1").audio.enabled || hud.Vehicle1.GetComponent<DriveScript>().enabled);
 		Assert.Equal(2, PlayerPrefs.GetInt("Vehicle"));
 		Assert.Same(hud.Vehicle2.GetComponent<DriveScript>(), hud.toucrace.GetComponent<TouchRace>().driveScript);
+		Assert.Same(hud.Vehicle2.GetComponent<DriveScript>(), hud.driveScript);
 		PlayerPrefs.SetInt("VehicleSwitch", 1);
 		Play("VehicleSwitch");
 		Assert.Same(hud.Vehicle1, hud.Vehicle);
 		Assert.False(Shown("Vehicle2arrow") || hud.Vehicle2.GetComponent<DriveScript>().enabled);
 		Assert.Equal(1, PlayerPrefs.GetInt("Vehicle"));
 		Assert.Same(hud.Vehicle1.GetComponent<DriveScript>(), hud.toucrace.GetComponent<TouchRace>().driveScript);
+		Assert.Same(hud.Vehicle1.GetComponent<DriveScript>(), hud.driveScript);
 	}
 
 	[Fact]
