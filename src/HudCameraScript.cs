@@ -493,7 +493,7 @@ public class HudCameraScript : MonoBehaviour
 	public void resumeFunction()
 	{
 		Time.timeScale = 1;
-		SkipBtn.SetActive (true);
+		SkipBtn.SetActive (PlayerPrefs.GetInt ("Level") != 15);
 		hudObj.SetActive (true);
 		Vehicle.GetComponent<AudioSource> ().volume = 1f;
 		isPause = false;

@@ -118,6 +118,9 @@ public class HudTests : GameTest
 		Assert.Equal(new[] { 1f, 1f }, new[] { Time.timeScale, hud.Vehicle1.audio.volume });
 		Assert.True(Shown("hudObj") && Shown("SkipBtn") && hud.driveScript.raceOn);
 		Assert.False(Shown("pauseMenu"));
+		Start(15);
+		Play("PauseButton", "resumeFunction");
+		Assert.False(Shown("SkipBtn"));
 	}
 
 	[Fact]
