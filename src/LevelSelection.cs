@@ -125,7 +125,7 @@ public class LevelSelection : MonoBehaviour
 	private void unlockLevels(int num)
 	{
 		for (int i = 0; i < num; i++) {
-			((Transform)levelButton [i].transform).GetComponent<Image>().color=new Color(255, 255, 255, 1f);
+			levelButton [i].transform.GetComponent<Image>().color=new Color(255, 255, 255, 1f);
 		}
 	}
 	
