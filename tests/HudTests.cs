@@ -13,7 +13,7 @@ public class HudTests : GameTest
 	}
 
 	[Fact]
-	public void H1_LevelStartAppliesTheSettingsAndDrivesVehicleOne()
+	public void LevelStartAppliesTheSettingsAndDrivesVehicleOne()
 	{
 		PlayerPrefs.SetInt("quality", 2);
 		PlayerPrefs.SetInt("Sound", 1);
@@ -58,7 +58,7 @@ public class HudTests : GameTest
 	}
 
 	[Fact]
-	public void H2_TimeCountsDown()
+	public void TimeCountsDown()
 	{
 		HudCameraScript hud = Start(1);
 		Play("wait 1");
@@ -70,7 +70,7 @@ public class HudTests : GameTest
 	[InlineData("mytime 0.01", "TimeUp", 0, 0)]
 	[InlineData("consumeLife", "Crash", 0, 0)]
 	[InlineData("endPosition true", "LevelComplete", 150, 99)]
-	public void H2_EachEndingSavesItsResultAndLoadsGameOver(string ending, string result, int earning, int time)
+	public void EachEndingSavesItsResultAndLoadsGameOver(string ending, string result, int earning, int time)
 	{
 		Start(1);
 		Play("mytime 100", ending);
@@ -92,7 +92,7 @@ public class HudTests : GameTest
 	}
 
 	[Fact]
-	public void H3_EnginePitchRisesToTwoWhileRacingAndFallsBackWhenNot()
+	public void EnginePitchRisesToTwoWhileRacingAndFallsBackWhenNot()
 	{
 		HudCameraScript hud = Start(1);
 		Play("wait 3");
@@ -103,7 +103,7 @@ public class HudTests : GameTest
 	}
 
 	[Fact]
-	public void H4_PauseStopsTheLevelAndResumeUndoesIt()
+	public void PauseStopsTheLevelAndResumeUndoesIt()
 	{
 		HudCameraScript hud = Start(1);
 		Play("PauseButton");
@@ -124,7 +124,7 @@ public class HudTests : GameTest
 	}
 
 	[Fact]
-	public void H5_SkipDialogPausesAndSkipSavesLevelSkipped()
+	public void SkipDialogPausesAndSkipSavesLevelSkipped()
 	{
 		HudCameraScript hud = Start(1);
 		Play("skipLevelButtonClick");
@@ -139,7 +139,7 @@ public class HudTests : GameTest
 	}
 
 	[Fact]
-	public void H6_CameraButtonCyclesTheOutsideViewsAndTheCameraFollows()
+	public void CameraButtonCyclesTheOutsideViewsAndTheCameraFollows()
 	{
 		HudCameraScript hud = Start(1);
 		Transform target = GameObject.FindWithTag("CameraTarget").transform, camera = hud.OutSideCamera.transform;
@@ -154,7 +154,7 @@ public class HudTests : GameTest
 	}
 
 	[Fact]
-	public void H7_ConsumeLifeCrashesAndTakesALife()
+	public void ConsumeLifeCrashesAndTakesALife()
 	{
 		HudCameraScript hud = Start(0);
 		Play("consumeLife");
@@ -165,7 +165,7 @@ public class HudTests : GameTest
 	}
 
 	[Fact]
-	public void H8_VehicleSwitchDrivesVehicleTwoAndBack()
+	public void VehicleSwitchDrivesVehicleTwoAndBack()
 	{
 		HudCameraScript hud = Start(1);
 		PlayerPrefs.SetInt("VehicleSwitch", 2);
@@ -186,7 +186,7 @@ public class HudTests : GameTest
 	}
 
 	[Fact]
-	public void H9_SoundsPlayAndStopAndBusStopBrakes()
+	public void SoundsPlayAndStopAndBusStopBrakes()
 	{
 		HudCameraScript hud = Start(1);
 		Play("playBusStart", "playBusSound", "stopBusSound", "playCrashSound", "playParkingSound", "BusStopFunction");
@@ -196,7 +196,7 @@ public class HudTests : GameTest
 	}
 
 	[Fact]
-	public void H10_CheckVehiclesShowsTheSavedOneAndSetInactiveStopsBoth()
+	public void CheckVehiclesShowsTheSavedOneAndSetInactiveStopsBoth()
 	{
 		HudCameraScript hud = Start(1);
 		PlayerPrefs.SetInt("Vehicle", 2);

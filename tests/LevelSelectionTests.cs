@@ -18,7 +18,7 @@ public class LevelSelectionTests : GameTest
 	}
 
 	[Fact]
-	public void L1_OpeningUnlocksLevelOneAndTintsUnlockedLevels()
+	public void OpeningUnlocksLevelOneAndTintsUnlockedLevels()
 	{
 		LevelSelection selection = Open(0);
 		Assert.Equal(1, PlayerPrefs.GetInt("UnlockedLevel"));
@@ -35,7 +35,7 @@ public class LevelSelectionTests : GameTest
 	[InlineData("click Level1", 1, 1, "Level1")]
 	[InlineData("LoadLevel Level12", 15, 12, "Level12")]
 	[InlineData("LoadLevel Level3", 2, 3, "Level Selection")]
-	public void L2_ChoosingALevelLoadsItWhenUnlockedElseOpensTheLockDialog(string action, int unlocked, int level, string scene)
+	public void ChoosingALevelLoadsItWhenUnlockedElseOpensTheLockDialog(string action, int unlocked, int level, string scene)
 	{
 		Open(unlocked);
 		Play(action);
@@ -48,7 +48,7 @@ public class LevelSelectionTests : GameTest
 	[Theory]
 	[InlineData("click lockDialogOkButton")]
 	[InlineData("OkButtonClick")]
-	public void L3_LockDialogOkClosesIt(string ok)
+	public void LockDialogOkClosesIt(string ok)
 	{
 		Open(1);
 		Play("click Level2");
@@ -58,7 +58,7 @@ public class LevelSelectionTests : GameTest
 	}
 
 	[Fact]
-	public void L4_ArrowsTurnThePages()
+	public void ArrowsTurnThePages()
 	{
 		string[] page1 = { "page1", "rightButton" }, page2 = { "page2", "leftButton" };
 		Open(1);
@@ -78,7 +78,7 @@ public class LevelSelectionTests : GameTest
 	[InlineData("click backButton", "Main Menu")]
 	[InlineData("BackButton", "Main Menu")]
 	[InlineData("click nextButton", "Level1")]
-	public void L5_BackLoadsMainMenuAndNextTheChosenLevel(string action, string scene)
+	public void BackLoadsMainMenuAndNextTheChosenLevel(string action, string scene)
 	{
 		Open(1);
 		Play(action);
@@ -86,7 +86,7 @@ public class LevelSelectionTests : GameTest
 	}
 
 	[Fact]
-	public void L6_UnlockAddSavesItsFlagAndRefreshesTheButtons()
+	public void UnlockAddSavesItsFlagAndRefreshesTheButtons()
 	{
 		LevelSelection selection = Open(1);
 		PlayerPrefs.SetInt("UnlockedLevel", 4);

@@ -8,7 +8,7 @@ public class MainMenuTests : GameTest
 	[InlineData(0, 0, 0, "lowimage", "Steering", "SoundOff", 1f)]
 	[InlineData(1, 1, 1, "mediumimage", "Tilt", "SoundOn", 0f)]
 	[InlineData(2, 0, 0, "highimage", "Steering", "SoundOff", 1f)]
-	public void M1_OpeningShowsTheSavedSettings(int quality, int controls, int sound, string image, string control, string indicator, float volume)
+	public void OpeningShowsTheSavedSettings(int quality, int controls, int sound, string image, string control, string indicator, float volume)
 	{
 		PlayerPrefs.SetInt("quality", quality);
 		PlayerPrefs.SetInt("Controls", controls);
@@ -21,7 +21,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M2_SettingsDialogOpensAndCloses()
+	public void SettingsDialogOpensAndCloses()
 	{
 		Host.Load("Main Menu");
 		Play("ShowSettings");
@@ -44,7 +44,7 @@ public class MainMenuTests : GameTest
 	[InlineData("low", 0, "lowimage")]
 	[InlineData("MediumQuality", 1, "mediumimage")]
 	[InlineData("HighQuality", 2, "highimage")]
-	public void M3_QualitySavesAndShowsOnlyItsImage(string button, int quality, string image)
+	public void QualitySavesAndShowsOnlyItsImage(string button, int quality, string image)
 	{
 		Choose(button, "quality", quality, image, "lowimage", "mediumimage", "highimage");
 	}
@@ -52,7 +52,7 @@ public class MainMenuTests : GameTest
 	[Theory]
 	[InlineData("SteeringFun", 0, "Steering")]
 	[InlineData("TiltFun", 1, "Tilt")]
-	public void M4_ControlsSaveAndShowTheirImage(string button, int controls, string image)
+	public void ControlsSaveAndShowTheirImage(string button, int controls, string image)
 	{
 		Choose(button, "Controls", controls, image, "Steering", "Tilt");
 	}
@@ -60,14 +60,14 @@ public class MainMenuTests : GameTest
 	[Theory]
 	[InlineData("SoundOnFun", 1, "SoundOn")]
 	[InlineData("SoundOffFun", 0, "SoundOff")]
-	public void M5_SoundSavesSetsTheVolumeAndSwapsIndicators(string button, int sound, string indicator)
+	public void SoundSavesSetsTheVolumeAndSwapsIndicators(string button, int sound, string indicator)
 	{
 		Choose(button, "Sound", sound, indicator, "SoundOn", "SoundOff");
 		Assert.Equal(1 - sound, AudioListener.volume);
 	}
 
 	[Fact]
-	public void M6_EscapeOpensTheExitDialog()
+	public void EscapeOpensTheExitDialog()
 	{
 		Host.Load("Main Menu");
 		Play("key Escape");
@@ -79,7 +79,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M7_PlayShowsLoadingAndLoadsLevelSelectionTwoSecondsLater()
+	public void PlayShowsLoadingAndLoadsLevelSelectionTwoSecondsLater()
 	{
 		Host.Load("Main Menu");
 		Play("PlayButton", "wait 1.9");
@@ -90,7 +90,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void M8_StoreButtonsOpenTheirAddresses()
+	public void StoreButtonsOpenTheirAddresses()
 	{
 		Host.Load("Main Menu");
 		Play("MoreAppsButton", "RateUs");
